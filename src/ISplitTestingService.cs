@@ -1,6 +1,5 @@
 using System;
 using SplitTesting.Extensions;
-using Toggling;
 
 namespace SplitTesting
 {

@@ -2,6 +2,14 @@ using System.Collections.Generic;
 
 namespace SplitTesting
 {
+	public enum SplitTestGroup
+	{
+		A,
+		B,
+		C,
+		D
+	}
+
 	public interface IDefaultDistribution
 	{
 		/// <summary>
